@@ -1,0 +1,10 @@
+namespace WPFCommon.Enums;
+
+/// <summary>
+/// Axis along which content scrolls.
+/// </summary>
+public enum ScrollDirection
+{
+    Vertical,
+    Horizontal
+}
