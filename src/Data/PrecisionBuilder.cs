@@ -73,9 +73,10 @@ namespace WPFCommon.Data
                     // 0.05 it gives (int)(-1.3) + 1 = 0.
                     int numLength = d == 0 ? 1 : (int)Math.Log10(Math.Abs(d)) + 1;
                     // This reads the decimal scale byte, i.e. the number of decimal places, e.g.
-                    // 1.25 gives 2. The cast to decimal throws OverflowException for NaN,
-                    // infinity, or values outside decimal range.
-                    int decLength = BitConverter.GetBytes(decimal.GetBits((decimal)d)[3])[2];
+                    // 1.25 gives 2. It is read only when the integer digits do not already trigger
+                    // scientific notation, so a value past decimal range such as 1e30 never reaches
+                    // the cast; NaN and infinity still do, and the cast throws OverflowException.
+                    int decLength = numLength >= ScientificNatationTriggerLength ? 0 : BitConverter.GetBytes(decimal.GetBits((decimal)d)[3])[2];
 
                     useSci = numLength >= ScientificNatationTriggerLength || decLength >= ScientificNatationTriggerLength;
                 }

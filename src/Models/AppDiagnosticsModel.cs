@@ -112,7 +112,7 @@ public class AppDiagnosticsModel {
 
             MachineName          = Environment.MachineName,
             UserName             = Environment.UserName,
-            IsAdmin              = SystemHelper.IsAdministrator,
+            IsAdmin              = SystemHelper.IsAdministratorSafe,
             CurrentDirectory     = Environment.CurrentDirectory,
             CommandLineArgs      = Environment.GetCommandLineArgs(),
             LoadedAssemblies     = strList.ToArray(),
