@@ -9,16 +9,8 @@ namespace WPFCommon.Data
     [Serializable]
     [DataContract]
     public record struct Vector2Mutable<T>
-    {
-        [DataMember]
-        public T X { get; set; }
-        [DataMember]
-        public T Y { get; set; }
-
-        public Vector2Mutable(T x, T y)
-        {
-            X = x;
-            Y = y;
-        }
-    }
+    (
+        [property: DataMember] T X,
+        [property: DataMember] T Y
+    );
 }
