@@ -13,7 +13,7 @@ namespace WPFCommon.Extensions;
 /// Attached behaviours for Selector controls: a selection-change command, mirroring of the selected
 /// items, and selecting on mouse release instead of on press.
 /// </summary>
-internal class SelectorExtension
+public class SelectorExtension
 {
     public static readonly DependencyProperty SelectionChangedCommandProperty =
         DependencyProperty.RegisterAttached(
