@@ -1,4 +1,3 @@
-using System.ComponentModel;
 using WPFCommon.Models;
 using WPFCommon.ViewModels;
 
