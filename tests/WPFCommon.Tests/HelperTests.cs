@@ -148,7 +148,7 @@ public class HelperTests
         Assert.True(inner.IsOverlapping(outer));
         Assert.True(outer.IsOverlapping(inner));
         Assert.False(inner.IsOverlapping(new IntRange(5, 8)));
-        Assert.Equal(new IntRange(3, 4), outer.Intersection(new IntRange(3, 20)).Intersection(inner));
+        Assert.Equal(new IntRange(3, 10), outer.Intersection(new IntRange(3, 20)));
     }
 
     [Fact]
