@@ -74,15 +74,15 @@ namespace WPFCommon.Data
                     int numLength = d == 0 ? 1 : (int)Math.Log10(Math.Abs(d)) + 1;
                     // This reads the decimal scale byte, i.e. the number of decimal places, e.g.
                     // 1.25 gives 2. It is read only when the integer digits do not already trigger
-                    // scientific notation, so a value past decimal range such as 1e30 never reaches
-                    // the cast; NaN and infinity still do, and the cast throws OverflowException.
-                    int decLength = numLength >= ScientificNatationTriggerLength ? 0 : BitConverter.GetBytes(decimal.GetBits((decimal)d)[3])[2];
+                    // scientific notation and the value fits a decimal, so NaN, infinity and values
+                    // such as 1e30 never reach the cast.
+                    int decLength = numLength >= ScientificNatationTriggerLength || !(Math.Abs(d) < (double)decimal.MaxValue) ? 0 : BitConverter.GetBytes(decimal.GetBits((decimal)d)[3])[2];
 
                     useSci = numLength >= ScientificNatationTriggerLength || decLength >= ScientificNatationTriggerLength;
                 }
                 if (useSci)
                 {
-                    val = d.ToString(ScientificNotationString);
+                    val = d.ToString(ScientificNotationString, CultureInfo.InvariantCulture);
 
                     if (RemoveTrailingZeros)
                     {
@@ -125,7 +125,7 @@ namespace WPFCommon.Data
                     }
                     else if (PrecisionLength > 0)
                     {
-                        val = d.ToString(AutoString);
+                        val = d.ToString(AutoString, CultureInfo.InvariantCulture);
                     }
                 }
             }
@@ -141,7 +141,7 @@ namespace WPFCommon.Data
                 }
                 else if (PrecisionLength > 0)
                 {
-                    val = d.ToString(AutoString);
+                    val = d.ToString(AutoString, CultureInfo.InvariantCulture);
                 }
             }
 

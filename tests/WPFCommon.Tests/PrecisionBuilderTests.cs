@@ -50,4 +50,13 @@ public class PrecisionBuilderTests
     {
         Assert.Equal("1E30", new PrecisionBuilder(3, true, 6, true).GetResultString(1e30));
     }
+
+    [Fact]
+    public void ValuesADecimalCannotHoldStayPlainBelowTheTrigger()
+    {
+        var builder = new PrecisionBuilder(1, true, 40, false);
+
+        Assert.Equal("NaN", builder.GetResultString(double.NaN));
+        Assert.Equal("1000000000000000000000000000000.0", builder.GetResultString(1e30));
+    }
 }
