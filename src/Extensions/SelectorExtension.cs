@@ -37,10 +37,12 @@ public class SelectorExtension
     private static void OnSelectionChangedCommandChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
     {
         if( d is Selector selector ) {
+            if( e.OldValue is ICommand ) {
+                selector.SelectionChanged -= Selector_SelectionChanged;
+            }
+
             if( e.NewValue is ICommand ) {
                 selector.SelectionChanged += Selector_SelectionChanged;
-            } else {
-                selector.SelectionChanged -= Selector_SelectionChanged;
             }
         }
     }

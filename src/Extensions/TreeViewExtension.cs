@@ -67,10 +67,12 @@ public static class TreeViewExtension
     private static void OnSelectionChangedCommandChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
     {
         if( d is TreeView tv ) {
+            if( e.OldValue is ICommand ) {
+                tv.SelectedItemChanged -= TreeView_SelectedItemChanged;
+            }
+
             if( e.NewValue is ICommand ) {
                 tv.SelectedItemChanged += TreeView_SelectedItemChanged;
-            } else {
-                tv.SelectedItemChanged -= TreeView_SelectedItemChanged;
             }
         }
     }
