@@ -67,8 +67,8 @@ public class AppDiagnosticsModel {
     public static AppDiagnosticsModel Create(CreateAppDiagnosticsParameter parameter) {
         // Deconstruction is positional, so reordering the record's parameters would silently swap
         // same-typed values such as AppName and PublishMode.
-        var (stopWatchElapsedMilliseconds, _, appName, publishMode, version, fullProductString, hvm, appStartTime, addtionalInfo) = parameter;
-        var p = Process.GetCurrentProcess();
+        var (stopWatchElapsedMilliseconds, includeUserName, appName, publishMode, version, fullProductString, hvm, appStartTime, addtionalInfo) = parameter;
+        using var p = Process.GetCurrentProcess();
         var gcMemoryInfo = GC.GetGCMemoryInfo();
 
         // Dynamic assemblies are skipped because reading their Location throws; assemblies loaded
@@ -111,7 +111,7 @@ public class AppDiagnosticsModel {
             IsServerGC           = GCSettings.IsServerGC,
 
             MachineName          = Environment.MachineName,
-            UserName             = Environment.UserName,
+            UserName             = includeUserName ? Environment.UserName : string.Empty,
             IsAdmin              = SystemHelper.IsAdministratorSafe,
             CurrentDirectory     = Environment.CurrentDirectory,
             CommandLineArgs      = Environment.GetCommandLineArgs(),

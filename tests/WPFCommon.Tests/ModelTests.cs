@@ -5,11 +5,13 @@ namespace WPFCommon.Tests;
 
 public class ModelTests
 {
-    [Fact]
-    public void DiagnosticsSnapshotTakesTheParameterValues()
+    [Theory]
+    [InlineData(true)]
+    [InlineData(false)]
+    public void DiagnosticsSnapshotTakesTheParameterValues(bool includeUserName)
     {
         var start = new DateTime(2026, 1, 2, 3, 4, 5);
-        var parameter = new CreateAppDiagnosticsParameter(1234, true, "App", "SelfContained", new VersionStruct(1, 2, 3, 4), "App 1.2.3", "hvm", start);
+        var parameter = new CreateAppDiagnosticsParameter(1234, includeUserName, "App", "SelfContained", new VersionStruct(1, 2, 3, 4), "App 1.2.3", "hvm", start);
 
         var model = AppDiagnosticsModel.Create(parameter);
 
@@ -21,6 +23,7 @@ public class ModelTests
         Assert.Equal(start, model.AppStartTime);
         Assert.Equal(1234, model.StopWatchElapsedMilliseconds);
         Assert.Equal(Environment.ProcessId, model.ProcessId);
+        Assert.Equal(includeUserName ? Environment.UserName : "", model.UserName);
         Assert.Empty(model.AdditionalInfo);
     }
 
