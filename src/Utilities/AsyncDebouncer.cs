@@ -8,11 +8,16 @@ namespace WPFCommon.Utilities
     {
         private readonly TimeSpan _delay = TimeSpan.FromMilliseconds(delayMilliseconds);
         private CancellationTokenSource? _cts;
+        private readonly object _lock = new();
         public void Invoke(Func<Task> action)
         {
-            _cts?.Cancel();
-            _cts = new CancellationTokenSource();
-            CancellationToken token = _cts.Token;
+            CancellationToken token;
+            lock (_lock)
+            {
+                _cts?.Cancel();
+                _cts = new CancellationTokenSource();
+                token = _cts.Token;
+            }
             // The action runs on a thread-pool thread, so UI work inside it must go through a
             // dispatcher. Exceptions from the action are not caught here.
             Task.Run(async () =>
@@ -28,10 +33,13 @@ namespace WPFCommon.Utilities
                 {
                     // Disposes only if no newer Invoke has replaced the source, so a later pending
                     // delay is not disposed.
-                    if (_cts != null && _cts.Token == token)
+                    lock (_lock)
                     {
-                        _cts.Dispose();
-                        _cts = null;
+                        if (_cts != null && _cts.Token == token)
+                        {
+                            _cts.Dispose();
+                            _cts = null;
+                        }
                     }
                 }
             });

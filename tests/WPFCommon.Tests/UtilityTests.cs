@@ -65,6 +65,20 @@ public class UtilityTests
     }
 
     [Fact]
+    public void DebouncerTakesACallWhileTheLastRunFinishes()
+    {
+        var debouncer = new AsyncDebouncer(0);
+
+        for (int i = 0; i < 10000; i++)
+        {
+            int ran = 0;
+            debouncer.Invoke(() => { Volatile.Write(ref ran, 1); return Task.CompletedTask; });
+            while (Volatile.Read(ref ran) == 0) { }
+            Thread.SpinWait(i % 20);
+        }
+    }
+
+    [Fact]
     public void TimerTicksOnThroughAnExceptionUntilStopped()
     {
         int ticks = 0;
