@@ -270,7 +270,7 @@ public abstract class EnumDisplayManagerBase
         {
             // Breaks only when a debugger is attached; otherwise the exception is swallowed and
             // the name is returned.
-            System.Diagnostics.Debugger.Break();
+            if (System.Diagnostics.Debugger.IsAttached) System.Diagnostics.Debugger.Break();
         }
 
         // Final fallback for failed lookups, missing properties and non-string values.
