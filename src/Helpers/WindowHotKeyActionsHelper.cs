@@ -14,14 +14,14 @@ namespace WPFCommon.Helpers
         /// </summary>
         public static void PopupWindowEscapeAndEnter(IConfirmDenyWindow window, Func<bool>? isConfirmValid = null)
         {
-            var enterCommand = new RoutedCommand();
             var escapeCommand = new RoutedCommand();
+            var enterCommand = new RoutedCommand();
 
             // Escape closes with Confirm false and ignores isConfirmValid, so the dialog can
             // always be dismissed even while its input is invalid.
             window.Self.CommandBindings.Add(
                 new CommandBinding(
-                    enterCommand,
+                    escapeCommand,
                     (s, e) =>
                     {
                         window.Confirm = false;
@@ -30,11 +30,11 @@ namespace WPFCommon.Helpers
 
             // Each call adds new command and key bindings, so calling this twice on one window
             // stacks the handlers.
-            window.Self.InputBindings.Add(new InputBinding(enterCommand, new KeyGesture(Key.Escape)));
+            window.Self.InputBindings.Add(new InputBinding(escapeCommand, new KeyGesture(Key.Escape)));
 
             window.Self.CommandBindings.Add(
                 new CommandBinding(
-                    escapeCommand,
+                    enterCommand,
                     (s, e) =>
                     {
                         // If the check returns false, Enter does nothing: Confirm keeps its value
@@ -45,7 +45,7 @@ namespace WPFCommon.Helpers
                         window.Self.Close();
                     }));
 
-            window.Self.InputBindings.Add(new InputBinding(escapeCommand, new KeyGesture(Key.Enter)));
+            window.Self.InputBindings.Add(new InputBinding(enterCommand, new KeyGesture(Key.Enter)));
         }
 
         /// <summary>
