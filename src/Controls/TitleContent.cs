@@ -15,11 +15,11 @@ public class TitleContent : ContentControl
     /// <summary>
     /// NaN leaves the title width to be sized automatically.
     /// </summary>
-    public static readonly DependencyProperty TitleWidthProperty = DependencyProperty.Register("TitleWidth", typeof(double), typeof(TitleContent), new PropertyMetadata(WPFCommon.Utilities.ValueBoxes.DoubleNaNBox));
+    public static readonly DependencyProperty TitleWidthProperty = DependencyProperty.Register("TitleWidth", typeof(double), typeof(TitleContent), new PropertyMetadata(ValueBoxes.DoubleNaNBox));
 
-    public static readonly DependencyProperty TitleHorizontalAlignmentProperty = DependencyProperty.Register("TitleHorizontalAlignment", typeof(HorizontalAlignment), typeof(TitleContent), new PropertyMetadata(WPFCommon.Utilities.ValueBoxes.HorizontalAlignmentLeftBox));
+    public static readonly DependencyProperty TitleHorizontalAlignmentProperty = DependencyProperty.Register("TitleHorizontalAlignment", typeof(HorizontalAlignment), typeof(TitleContent), new PropertyMetadata(ValueBoxes.HorizontalAlignmentLeftBox));
 
-    public static readonly DependencyProperty TitleVerticalAlignmentProperty = DependencyProperty.Register("TitleVerticalAlignment", typeof(VerticalAlignment), typeof(TitleContent), new PropertyMetadata(WPFCommon.Utilities.ValueBoxes.VerticalAlignmentTopBox));
+    public static readonly DependencyProperty TitleVerticalAlignmentProperty = DependencyProperty.Register("TitleVerticalAlignment", typeof(VerticalAlignment), typeof(TitleContent), new PropertyMetadata(ValueBoxes.VerticalAlignmentTopBox));
 
     public static readonly DependencyProperty PlacementProperty = DependencyProperty.Register("Placement", typeof(TitlePlacementType), typeof(TitleContent), new PropertyMetadata(TitlePlacementType.Top));
 
