@@ -17,9 +17,9 @@ public class SpacingUniformGrid : Panel
 
     public static readonly DependencyProperty ColumnsProperty = DependencyProperty.Register("Columns", typeof(int), typeof(SpacingUniformGrid), new FrameworkPropertyMetadata(0, FrameworkPropertyMetadataOptions.AffectsMeasure));
 
-    public static readonly DependencyProperty RowSpacingProperty = DependencyProperty.Register("RowSpacing", typeof(double), typeof(SpacingUniformGrid), new FrameworkPropertyMetadata(WPFCommon.Utilities.ValueBoxes.Double0Box, FrameworkPropertyMetadataOptions.AffectsMeasure));
+    public static readonly DependencyProperty RowSpacingProperty = DependencyProperty.Register("RowSpacing", typeof(double), typeof(SpacingUniformGrid), new FrameworkPropertyMetadata(ValueBoxes.Double0Box, FrameworkPropertyMetadataOptions.AffectsMeasure));
 
-    public static readonly DependencyProperty ColumnSpacingProperty = DependencyProperty.Register("ColumnSpacing", typeof(double), typeof(SpacingUniformGrid), new FrameworkPropertyMetadata(WPFCommon.Utilities.ValueBoxes.Double0Box, FrameworkPropertyMetadataOptions.AffectsMeasure));
+    public static readonly DependencyProperty ColumnSpacingProperty = DependencyProperty.Register("ColumnSpacing", typeof(double), typeof(SpacingUniformGrid), new FrameworkPropertyMetadata(ValueBoxes.Double0Box, FrameworkPropertyMetadataOptions.AffectsMeasure));
 
     public int Rows
     {
@@ -80,31 +80,31 @@ public class SpacingUniformGrid : Panel
         GetRowColumnCount(count, out int rows, out int cols);
         // Children are measured with unlimited space so each reports its natural size, and the
         // largest width and height become the cell size.
-        Size availableSize2 = new Size(double.PositiveInfinity, double.PositiveInfinity);
-        double num = 0.0;
-        double num2 = 0.0;
+        Size unlimitedSize = new Size(double.PositiveInfinity, double.PositiveInfinity);
+        double cellWidth = 0.0;
+        double cellHeight = 0.0;
         foreach (UIElement internalChild in base.InternalChildren)
         {
             if (internalChild != null)
             {
-                internalChild.Measure(availableSize2);
+                internalChild.Measure(unlimitedSize);
                 var desiredSize = internalChild.DesiredSize;
-                if (desiredSize.Width > num)
+                if (desiredSize.Width > cellWidth)
                 {
-                    num = desiredSize.Width;
+                    cellWidth = desiredSize.Width;
                 }
 
-                if (desiredSize.Height > num2)
+                if (desiredSize.Height > cellHeight)
                 {
-                    num2 = desiredSize.Height;
+                    cellHeight = desiredSize.Height;
                 }
             }
         }
 
         // Gaps only fall between cells, so three columns of 50 with spacing 10 give 50*3 + 10*2 =
         // 170.
-        var width = num * cols + ColumnSpacing * Math.Max(0, cols - 1);
-        var height = num2 * rows + RowSpacing * Math.Max(0, rows - 1);
+        var width = cellWidth * cols + ColumnSpacing * Math.Max(0, cols - 1);
+        var height = cellHeight * rows + RowSpacing * Math.Max(0, rows - 1);
         return new Size(width, height);
     }
 
@@ -117,35 +117,35 @@ public class SpacingUniformGrid : Panel
         }
 
         GetRowColumnCount(count, out int rows, out int cols);
-        double num = 0.0;
-        double num2 = 0.0;
+        double cellWidth = 0.0;
+        double cellHeight = 0.0;
         if (cols > 0)
         {
             // Spacing is taken out first and the rest is split evenly, so a width of 170 with
             // three columns and spacing 10 gives cells of 50.
-            num = (finalSize.Width - ColumnSpacing * Math.Max(0, cols - 1)) / cols;
+            cellWidth = (finalSize.Width - ColumnSpacing * Math.Max(0, cols - 1)) / cols;
         }
 
         if (rows > 0)
         {
-            num2 = (finalSize.Height - RowSpacing * Math.Max(0, rows - 1)) / rows;
+            cellHeight = (finalSize.Height - RowSpacing * Math.Max(0, rows - 1)) / rows;
         }
 
-        int num3 = 0;
+        int childIndex = 0;
         for (int i = 0; i < rows; i++)
         {
-            double y = i * (num2 + RowSpacing);
+            double y = i * (cellHeight + RowSpacing);
             for (int j = 0; j < cols; j++)
             {
                 // Stops once every child is placed, since the last row may be only partly filled.
-                if (num3 >= count)
+                if (childIndex >= count)
                 {
                     return finalSize;
                 }
 
-                double x = j * (num + ColumnSpacing);
-                base.InternalChildren[num3]?.Arrange(new Rect(x, y, num, num2));
-                num3++;
+                double x = j * (cellWidth + ColumnSpacing);
+                base.InternalChildren[childIndex]?.Arrange(new Rect(x, y, cellWidth, cellHeight));
+                childIndex++;
             }
         }
 
