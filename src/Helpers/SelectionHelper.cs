@@ -1,16 +1,16 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Controls;
 using WPFCommon.Interfaces;
 using Of = WPFCommon.Helpers.EnumerableHelper;
-using IItemsControl = System.Collections.IEnumerable;
 
 namespace WPFCommon.Helpers;
 
 public static class SelectionHelper
 {
-    public static IItemsControl GetSelectedItems(this ItemsControl itemsControl)
+    public static IEnumerable GetSelectedItems(this ItemsControl itemsControl)
     {
         // Order matters. The custom interface wins over built-in behavior, and Selector, the
         // common base, comes last so it cannot catch ListBox or MultiSelector first.
