@@ -22,7 +22,7 @@ namespace WPFCommon.ViewModels
         /// Index errors come from Children, so an out-of-range index throws as it would on that
         /// collection.
         /// </summary>
-        public ContextMenuViewModel this[int index] { get => ((IList<ContextMenuViewModel>)Children)[index]; set => ((IList<ContextMenuViewModel>)Children)[index] = value; }
+        public ContextMenuViewModel this[int index] { get => Children[index]; set => Children[index] = value; }
         public string? Header { get => header; set => SetProperty(ref header, value); }
         public object? IconGlyph { get => iconGlyph; set => SetProperty(ref iconGlyph, value); }
         public ICommand? Command { get => command; set => SetProperty(ref command, value); }
@@ -40,18 +40,18 @@ namespace WPFCommon.ViewModels
         /// items are added or removed.
         /// </summary>
         public ObservableCollection<ContextMenuViewModel> Children { get; } = [];
-        public int Count => ((ICollection<ContextMenuViewModel>)Children).Count;
+        public int Count => Children.Count;
         public bool IsReadOnly => ((ICollection<ContextMenuViewModel>)Children).IsReadOnly;
         public ContextMenuViewModel() : base() { }
-        public void Add(ContextMenuViewModel item) => ((ICollection<ContextMenuViewModel>)Children).Add(item);
-        public void Clear() => ((ICollection<ContextMenuViewModel>)Children).Clear();
-        public bool Contains(ContextMenuViewModel item) => ((ICollection<ContextMenuViewModel>)Children).Contains(item);
-        public void CopyTo(ContextMenuViewModel[] array, int arrayIndex) => ((ICollection<ContextMenuViewModel>)Children).CopyTo(array, arrayIndex);
-        public IEnumerator<ContextMenuViewModel> GetEnumerator() => ((IEnumerable<ContextMenuViewModel>)Children).GetEnumerator();
-        public int IndexOf(ContextMenuViewModel item) => ((IList<ContextMenuViewModel>)Children).IndexOf(item);
-        public void Insert(int index, ContextMenuViewModel item) => ((IList<ContextMenuViewModel>)Children).Insert(index, item);
-        public bool Remove(ContextMenuViewModel item) => ((ICollection<ContextMenuViewModel>)Children).Remove(item);
-        public void RemoveAt(int index) => ((IList<ContextMenuViewModel>)Children).RemoveAt(index);
-        IEnumerator IEnumerable.GetEnumerator() => ((IEnumerable)Children).GetEnumerator();
+        public void Add(ContextMenuViewModel item) => Children.Add(item);
+        public void Clear() => Children.Clear();
+        public bool Contains(ContextMenuViewModel item) => Children.Contains(item);
+        public void CopyTo(ContextMenuViewModel[] array, int arrayIndex) => Children.CopyTo(array, arrayIndex);
+        public IEnumerator<ContextMenuViewModel> GetEnumerator() => Children.GetEnumerator();
+        public int IndexOf(ContextMenuViewModel item) => Children.IndexOf(item);
+        public void Insert(int index, ContextMenuViewModel item) => Children.Insert(index, item);
+        public bool Remove(ContextMenuViewModel item) => Children.Remove(item);
+        public void RemoveAt(int index) => Children.RemoveAt(index);
+        IEnumerator IEnumerable.GetEnumerator() => Children.GetEnumerator();
     }
 }
