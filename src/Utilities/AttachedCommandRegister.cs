@@ -11,7 +11,7 @@ namespace WPFCommon.Utilities
     /// </summary>
     internal class AttachedCommandRegister(Type ownerType)
     {
-        private Type cr = ownerType;
+        private Type ownerType = ownerType;
         /// <summary>
         /// Per element, keeps the handler attached for each routed event, so changing the command
         /// replaces the handler instead of stacking another.
@@ -31,17 +31,17 @@ namespace WPFCommon.Utilities
             DependencyProperty parameterProperty = DependencyProperty.RegisterAttached(
                 name + "Parameter",
                 typeof(object),
-                cr,
+                ownerType,
                 new PropertyMetadata(null));
             DependencyProperty directParameterProperty = DependencyProperty.RegisterAttached(
                 name + "DirectParameter",
                 typeof(bool),
-                cr,
+                ownerType,
                 new PropertyMetadata(ControlConfig.DefaultDirectParameter));
             DependencyProperty commandProperty = DependencyProperty.RegisterAttached(
                 name,
                 typeof(ICommand),
-                cr,
+                ownerType,
                 new PropertyMetadata(null, (d, e) =>
                 {
                     // Only UIElement has AddHandler, so other targets are ignored.
