@@ -241,17 +241,17 @@ public abstract class EnumDisplayManagerBase
                     // branch repeats on every call, using only the attribute cache.
                     if (attribute == null) return HandleFieldInfo(fieldInfo);
 
-                    var StringsType = attribute.StringsType ?? DefaultAppStringsType;
+                    var stringsType = attribute.StringsType ?? DefaultAppStringsType;
                     // Same here: with no strings type the value is not cached, and the result
                     // comes from HandleFieldInfo.
-                    if (StringsType == null) return HandleFieldInfo(fieldInfo);
+                    if (stringsType == null) return HandleFieldInfo(fieldInfo);
 
-                    ResourceKey key = new ResourceKey(StringsType, attribute.StringsKey);
+                    ResourceKey key = new ResourceKey(stringsType, attribute.StringsKey);
                     if (!propertyCache.TryGetValue(key, out property))
                     {
                         // Looks up a public static property by key; a missing key caches null and
                         // the value then shows as ToString.
-                        property = StringsType.GetProperty(attribute.StringsKey);
+                        property = stringsType.GetProperty(attribute.StringsKey);
                         propertyCache[key] = property;
                     }
 
