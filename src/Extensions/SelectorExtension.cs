@@ -77,11 +77,11 @@ public class SelectorExtension
     {
         if( d is Selector selector ) {
             if( e.OldValue is IList ) {
-                selector.SelectionChanged -= Selector_SelectionChanged1;
+                selector.SelectionChanged -= SelectedItems_SelectionChanged;
             }
 
             if( e.NewValue is IList ) {
-                selector.SelectionChanged += Selector_SelectionChanged1;
+                selector.SelectionChanged += SelectedItems_SelectionChanged;
             }
         }
     }
@@ -90,7 +90,7 @@ public class SelectorExtension
     /// The whole current selection is copied into the bound list on every change; the added and
     /// removed deltas are not applied.
     /// </summary>
-    private static void Selector_SelectionChanged1(object sender, SelectionChangedEventArgs e)
+    private static void SelectedItems_SelectionChanged(object sender, SelectionChangedEventArgs e)
     {
         var ary = GetSelectedItems(( DependencyObject )sender);
 

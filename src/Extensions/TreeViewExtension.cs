@@ -143,9 +143,9 @@ public static class TreeViewExtension
     {
         if( d is TreeView treeView ) {
             if( e.NewValue is bool value && value ) {
-                treeView.MouseDown += TreeView_MouseDown1;
+                treeView.MouseDown += FixRightClickSelection_MouseDown;
             } else {
-                treeView.MouseDown -= TreeView_MouseDown1;
+                treeView.MouseDown -= FixRightClickSelection_MouseDown;
             }
         }
     }
@@ -154,7 +154,7 @@ public static class TreeViewExtension
     /// Focusing a TreeViewItem selects it, so a right click selects the item under the pointer
     /// before any context menu opens.
     /// </summary>
-    private static void TreeView_MouseDown1(object sender, MouseButtonEventArgs e)
+    private static void FixRightClickSelection_MouseDown(object sender, MouseButtonEventArgs e)
     {
         if( e.ChangedButton != MouseButton.Right ) {
             return;
